@@ -168,7 +168,7 @@ public class AD_Controller : MonoBehaviour {
 
 		if (flg_promotead) {
 			promote.SetActive(true);
-			promote.GetComponent<CrossPromote>().ShowPromote();
+			promote.GetComponent<BackPromote>().ShowPromote();
 			return;
 		}
 

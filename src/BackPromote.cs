@@ -113,13 +113,17 @@ public class BackPromote : MonoBehaviour {
 		}
 		else if (gamelink!=string.Empty)
 		{	// first show panel		
-			panel.SetActive(true);
-			
-			text1.enabled = true;
-			text2.enabled = true;
+			ShowPromote();
 		}
 		else Application.Quit();
 		
 		// end cross promote
+	}
+
+	public void ShowPromote() {
+		panel.SetActive(true);
+		
+		text1.enabled = true;
+		text2.enabled = true;
 	}
 }

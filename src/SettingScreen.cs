@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// </summary>
 public class SettingScreen : MonoBehaviour {
 	bool isStart;
-	bool isBack;
+	internal bool isBack;
 	/// <summary>
 	/// Shared by both animations; it is reset to 0 only at step 14.
 	/// </summary>
