@@ -81,7 +81,9 @@ public static class Scene
         cameraManager.Character = character.transform;
         GameObject ladder = Make("Ladder", playing);
         GameObject ladderSamp = Picture("ladder-samp", ladder, 0, -30);
-        ladderSamp.AddComponent<BoxCollider2D>().enabled = false;
+        // A rung counts its metre wherever across the view the player passes it.
+        var rungBox = ladderSamp.AddComponent<BoxCollider2D>();
+        (rungBox.size, rungBox.enabled) = (new Vector2(12, 1), false);
         GameObject ladderTop = Picture("ladder-top", ladder, 0, 7.9f);
         GameObject dottline = Picture("dottline", ladder, 3.26f, 7.35f);
         TextMesh dottText = Label("Text", dottline, "16m", 2.08f, 0.8f);

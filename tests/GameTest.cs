@@ -18,6 +18,7 @@ public abstract class GameTest : IDisposable
         Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefs);
         Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:9");
         Console.SetOut(output);
+        PlayerLoop.Reset();
     }
 
     /// <summary>Builds the scene as the start does and runs the commands.</summary>
