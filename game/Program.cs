@@ -55,7 +55,7 @@ public static class Program
             PlayerLoop.Click(Camera.main.WorldToScreenPoint(target.transform.position), target);
     }
 
-    /// <summary>The active screens, then every active text with its object's name.</summary>
+    /// <summary>The active screens, then every active text with its object's and its parent's names.</summary>
     static void Show()
     {
         Console.WriteLine("screens: " + string.Join(", ", PlayerLoop.roots.Select(t => t.gameObject)
@@ -63,7 +63,7 @@ public static class Program
         foreach (GameObject g in PlayerLoop.Active())
         {
             string text = g.GetComponent<TextMesh>()?.text ?? (g.GetComponent<Text>() is Text t && t.enabled ? t.text : null);
-            if (text != null) Console.WriteLine($"  {g.name}: {text.Replace("\n", " ")}");
+            if (text != null) Console.WriteLine($"  {g.transform.parent?.name}/{g.name}: {text.Replace("\n", " ")}");
         }
     }
 }

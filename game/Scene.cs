@@ -175,6 +175,7 @@ public static class Scene
         }
         ad.removeads = shop[4];
         GameObject confirm = Make("Confirm", unlock, active: false);
+        Label("Question", confirm, "NOT ENOUGH HEARTS. BUY 2000?", 0, 1);
         GameObject[] shopAll = shop.Concat(new[] { Clickable("YES", confirm, -2, -1), Clickable("NO", confirm, 2, -1) }).ToArray();
         foreach (GameObject button in shopAll)
         {

@@ -41,6 +41,7 @@ public class LoseScreen : MonoBehaviour {
 
         }
         SubmitLeaderBoard();
+        Back.SetActive(true);
         Wave.SetActive (false);
 		High.GetComponent<TextMesh> ().text = PlayerPrefs.GetInt ("High") + "M";
 		Best.GetComponent<TextMesh> ().text = "Best: " + PlayerPrefs.GetInt ("Best") + "M";

@@ -48,6 +48,7 @@ public class SettingScreen : MonoBehaviour {
 		AD_Controller AD = FindObjectOfType<AD_Controller>();
 
 		AD.showBanner();
+		Back.SetActive(true);
 		// Start is called by hand because OnEnable runs before Start on the first activation,
 		// while the transforms are still unset.
 		Start();

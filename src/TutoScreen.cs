@@ -41,6 +41,7 @@ public class TutoScreen : MonoBehaviour {
 		AD_Controller AD = FindObjectOfType<AD_Controller>();
 
 		AD.hideBanner();
+		Back.SetActive(true);
 
 		// Resets every panel off screen to the left so the tutorial starts over each time it is
 		// shown.

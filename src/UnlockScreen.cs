@@ -43,6 +43,7 @@ public class UnlockScreen : MonoBehaviour {
     {
         AD_Controller adcontroller = GameObject.FindObjectOfType<AD_Controller>();
         adcontroller.hideBanner();
+        Back.SetActive(true);
         // Start is called again by hand on every enable. This re-finds the children and hides the
         // no-ads row once NO_ADS is 1.
         Start();

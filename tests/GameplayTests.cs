@@ -143,6 +143,7 @@ public class GameplayTests : GameTest
         Assert.Equal(5, printed.Split("[social] score").Length - 1);
         Assert.Contains("[social] achievement ACHIEVEMENT_1_ID = 100", printed);
         Assert.Equal(1, PlayerPrefs.GetInt("counts"));
+        Assert.NotNull(Find("Back"));
 
         Run("escape");
         Assert.NotNull(Find("HomeScreen"));
