@@ -167,7 +167,7 @@ public static class Scene
         var rows = new[] { ("walter", "WALTER", "SELECT"), ("ninja", "NINJA", "250"), ("zombie", "ZOMBIE", "500"), ("gary", "GARY", "1000"),
             ("noads", "REMOVE ADS", null), ("100", "+100 HEARTS", null), ("2000", "+2000 HEARTS", null) };
         GameObject[] shop = rows.Select((r, i) => Clickable(r.Item1, shopButtons, 2.5f, 4 - 2 * i)).ToArray();
-        unlockScreen.Text = rows.Select((r, i) => Label(r.Item1 + "Label", Make(r.Item1, labels, -2.5f, 4 - 2 * i), r.Item2, 0, 0).transform).ToArray();
+        unlockScreen.Text = rows.Select((r, i) => Label(r.Item1 + "Label", Make(r.Item1 + "Row", labels, -2.5f, 4 - 2 * i), r.Item2, 0, 0).transform).ToArray();
         for (int i = 0; i < 4; i++)
         {
             Label("Text", shop[i], rows[i].Item3, 0, 0);

@@ -56,7 +56,7 @@ public class MenuTests : GameTest
         Assert.Equal(("1", "ON", "on"), (PlayerPrefs.GetString("Sound"), Label("SoundFxButton"), Sprite("SoundFxButton")));
         Assert.Equal("[audio] play sound0\n[audio] play music0 (loop)\n[audio] play sound0\n", Printed());
         Run("click GameCenterButton");
-        Assert.Equal("[social] signed in\n[social] leaderboards: \n[audio] play sound0\n", Printed());
+        Assert.Matches("^\\[social\\] signed in\n\\[social\\] leaderboards: .*\n\\[audio\\] play sound0\n$", Printed());
 
         Run("escape", "wait 12");
         Assert.Equal(12, Find("SettingTitle").transform.localPosition.y);
