@@ -55,11 +55,11 @@ public static class Program
             PlayerLoop.Click(Camera.main.WorldToScreenPoint(target.transform.position), target);
     }
 
-    /// <summary>The active screens, then every active text with its object's and its parent's names.</summary>
+    /// <summary>The active top objects (screens, Back, Wave, Background...), then every active text with its object's and its parent's names.</summary>
     static void Show()
     {
-        Console.WriteLine("screens: " + string.Join(", ", PlayerLoop.roots.Select(t => t.gameObject)
-            .Where(g => g.activeSelf && g.name.EndsWith("Screen")).Select(g => g.name)));
+        Console.WriteLine("active: " + string.Join(", ", PlayerLoop.roots.Select(t => t.gameObject)
+            .Where(g => g.activeSelf).Select(g => g.name)));
         foreach (GameObject g in PlayerLoop.Active())
         {
             string text = g.GetComponent<TextMesh>()?.text ?? (g.GetComponent<Text>() is Text t && t.enabled ? t.text : null);

@@ -22,8 +22,7 @@ public class BackButton : MonoBehaviour {
 	{
 		GetComponent<SpriteRenderer> ().sprite = Sp1;
 		if (GameObject.Find ("TutoScreen")) {
-			GameObject.Find ("TutoScreen").SetActive (false);
-			Home.SetActive (true);
+			FindObjectOfType<TutoScreen> ().Backing ();
 		}
 		// Other screens are only flagged through isBack here, while the lose screen is closed at
 		// once through Backing.

@@ -84,6 +84,7 @@ public class LoseScreen : MonoBehaviour {
 	/// </summary>
 	public void Backing()
 	{
+		Back.SetActive (false);
 		HomeScreen.SetActive (true);
 		gameObject.SetActive (false);
 		Wave.SetActive (true);

@@ -133,6 +133,7 @@ public class SettingScreen : MonoBehaviour {
 		if(Timer == 14){
 			Timer = 0;
 			isBack =false;
+			Back.SetActive(false);
 			Home.SetActive(true);
 			this.gameObject.SetActive(false);
 		}	

@@ -64,7 +64,7 @@ public class TutoScreen : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	if(Input.GetKeyDown(KeyCode.Escape)){
-			this.transform.parent.gameObject.SetActive(false) ; this.HomeScreen.SetActive(true);
+			Backing();
 		}
 		if(Input.GetMouseButtonDown(0))
 		{
@@ -95,6 +95,13 @@ public class TutoScreen : MonoBehaviour {
 				
 			}
 		}
+	}
+	/// <summary>
+	/// Leaves the tutorial for home, turning back on what OnEnable turned off.
+	/// </summary>
+	public void Backing(){
+		this.transform.parent.gameObject.SetActive(false) ; this.HomeScreen.SetActive(true);
+		Back.SetActive(false); Wave.SetActive(true); BGs.SetActive(true);
 	}
 	void OnMouseDown(){
 		Counter++;

@@ -221,6 +221,7 @@ public class UnlockScreen : MonoBehaviour {
         {
             this.isBack = false;
             this.Timer = 0;
+            this.Back.SetActive(false);
             if (this.Check == 0)
                 this.Home.SetActive(true);
             else this.Lose.SetActive(true);

@@ -148,5 +148,6 @@ public class GameplayTests : GameTest
         Run("escape");
         Assert.NotNull(Find("HomeScreen"));
         Assert.Null(Find("LoseScreen"));
+        Assert.Null(Find("Back"));
     }
 }

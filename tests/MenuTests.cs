@@ -94,17 +94,35 @@ public class MenuTests : GameTest
     }
 
     [Theory]
-    [InlineData("Tutorial", "TutoScreen")]
-    [InlineData("Settings", "SettingScreen")]
-    [InlineData("Unlock", "UnlockScreen")]
-    public void BackShowsWithAScreenAndClosesItToHome(string homeButton, string screen)
+    [InlineData("Tutorial", "TutoScreen", "click Back")]
+    [InlineData("Settings", "SettingScreen", "click Back")]
+    [InlineData("Unlock", "UnlockScreen", "click Back")]
+    [InlineData("Tutorial", "TutoScreen", "escape")]
+    [InlineData("Settings", "SettingScreen", "escape")]
+    [InlineData("Unlock", "UnlockScreen", "escape")]
+    public void BackShowsWithAScreenAndLeavingItByBackOrEscapeHidesItAtHome(string homeButton, string screen, string leave)
     {
         Open(homeButton);
         Assert.NotNull(Find("Back"));
-        Run("click Back", "wait 30");
+        Run(leave, "wait 30");
         Assert.Null(Find(screen));
         Assert.Null(Find("Back"));
         Assert.NotNull(Find("HomeScreen"));
+    }
+
+    [Theory]
+    [InlineData("escape")]
+    [InlineData("click Back")]
+    public void LeavingTheTutorialTurnsTheWaveAndTheBackgroundBackOn(string leave)
+    {
+        Open("Tutorial");
+        Run(leave, "wait 40");
+        Assert.NotNull(Find("Wave"));
+        Assert.NotNull(Find("Background"));
+        PlayerPrefs.SetString("FirstPlay", "1");
+        Run("click PlayButton", "wait 40");
+        Assert.NotNull(Find("PlayingScreen"));
+        Assert.NotNull(Find("Background"));
     }
 
     [Fact]
