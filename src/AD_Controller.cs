@@ -147,6 +147,7 @@ public class AD_Controller : MonoBehaviour {
 	
 	void onVideoAdMobClosed(object sender, EventArgs e)
 	{
+		video.Destroy();
 		loadVideoAD();
 	}
 

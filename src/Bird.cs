@@ -101,13 +101,13 @@ public class Bird : MonoBehaviour {
         // Pos must be taken after any replay reset, since turning points are measured from it.
         Pos = transform.localPosition;
         // Clamps the range so that both turning points stay 0.6 units inside the screen edges.
-        if (Pos.x + MovingRange > Mathf.Abs(Point.x - 0.6f))
+        if (Pos.x + MovingRange > Mathf.Abs(Point.x + 0.6f))
         {
-            MovingRange = Mathf.Abs(Point.x - 0.6f) - Pos.x;
+            MovingRange = Mathf.Abs(Point.x + 0.6f) - Pos.x;
         }
         if (Pos.x - MovingRange < Point.x + 0.6f)
         {
-            MovingRange = Pos.x - Point.x + 0.6f;
+            MovingRange = Pos.x - Point.x - 0.6f;
         }
         if (State <= 5)
         {

@@ -506,7 +506,7 @@ public class MainGame : MonoBehaviour
                 SetSprite(3);
             }
             // The shadow shows from y -2 to -7 and grows 0.025 per step. Delay resets it to 0.4
-            // after a dive.
+            // after a dive or a death.
             if (transform.localPosition.y <= -2)
             {
                 if (transform.localPosition.y >= -7)
@@ -594,7 +594,7 @@ public class MainGame : MonoBehaviour
             // This nudge runs only on the first ladder while the player is falling in.
             if (First && High == 16)
             {
-                Camera.main.transform.localPosition += new Vector3(0, 0.1f, -10);
+                Camera.main.transform.localPosition += new Vector3(0, 0.1f, 0);
             }
         }
     }
@@ -690,6 +690,7 @@ public class MainGame : MonoBehaviour
             }
             First = true;
             isDie = false;
+            Shadow.transform.localScale = new Vector2(0.4f, 0.4f);
             if (NoOfLife > 0)
             {
                 NoOfLife--;

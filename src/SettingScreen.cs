@@ -35,12 +35,12 @@ public class SettingScreen : MonoBehaviour {
 		if(isStart){
 			Starting();
 		}
-		// Escape sets the out animation; if the in animation is still running, both advance the
-		// same Timer in one frame.
+		// Escape sets the out animation, which waits for the in animation to end, as both advance
+		// the same Timer.
 		if(Input.GetKeyDown(KeyCode.Escape)){
 			isBack = true;
 		}
-		if(isBack){
+		if(isBack && !isStart){
 			Backing();
 		}
 	}
@@ -79,9 +79,7 @@ public class SettingScreen : MonoBehaviour {
 			}
 		}	
 		if(Timer > 3 & Timer <11){
-			// The sound and game buttons change rotation, not position, and are then snapped into
-			// place at their last step.
-			SoundBt.localEulerAngles -= new Vector3(1,0,0);
+			SoundBt.localPosition -= new Vector3(1,0,0);
 			SoundTxt.localPosition += new Vector3(1,0,0);
 			
 			if(Timer == 10){
@@ -90,7 +88,7 @@ public class SettingScreen : MonoBehaviour {
 			}
 		}
 		if(Timer > 6 & Timer <14){
-			GameBt.localEulerAngles -= new Vector3(1,0,0);
+			GameBt.localPosition -= new Vector3(1,0,0);
 			GameTxt.localPosition += new Vector3(1,0,0);
 			if(Timer == 13){
 				GameBt.localPosition = new Vector3(2.5f,-2.5f,0);
@@ -113,7 +111,7 @@ public class SettingScreen : MonoBehaviour {
 			}
 		}	
 		if(Timer > 3 & Timer <11){
-			SoundBt.localEulerAngles += new Vector3(1,0,0);
+			SoundBt.localPosition += new Vector3(1,0,0);
 			SoundTxt.localPosition -= new Vector3(1,0,0);
 			
 			if(Timer == 10){
@@ -122,7 +120,7 @@ public class SettingScreen : MonoBehaviour {
 			}
 		}
 		if(Timer > 6 & Timer <14){
-			GameBt.localEulerAngles += new Vector3(1,0,0);
+			GameBt.localPosition += new Vector3(1,0,0);
 			GameTxt.localPosition -= new Vector3(1,0,0);
 			if(Timer == 13){
 				GameBt.localPosition = new Vector3(9,-2.5f,0);

@@ -78,7 +78,7 @@ public class UnlockScreen : MonoBehaviour {
     {
         if (this.isStart == true)
             this.Starting();
-        if (this.isBack == true)
+        if (this.isBack == true && this.isStart == false)
             this.Backing();
     }
     void Starting()
@@ -165,7 +165,7 @@ public class UnlockScreen : MonoBehaviour {
             }
         }
         // Timer is shared with Backing, so it must be back to 0 before an Escape slide starts. An
-        // Escape pressed during the slide-in runs both animations on the same counter.
+        // Escape pressed during the slide-in waits for it to end.
         if (this.Timer == 26)
         {
             this.isStart = false;

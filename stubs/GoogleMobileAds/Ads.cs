@@ -85,6 +85,13 @@ namespace GoogleMobileAds.Api
 
         public bool IsLoaded() => loaded;
 
+        /// <summary>Releases the ad: it no longer shows nor raises its events.</summary>
+        public void Destroy()
+        {
+            loaded = false;
+            AdLoaded = AdClosed = null;
+        }
+
         /// <summary>Shows a loaded ad once; the player closes it on a later frame.</summary>
         public void Show()
         {

@@ -99,7 +99,6 @@ namespace UnityEngine
             Transform from = transform, to = copy.transform;
             to.localPosition = from.localPosition;
             to.localScale = from.localScale;
-            to.localEulerAngles = from.localEulerAngles;
             foreach (Component c in components.Skip(1)) copy.components.Add(c.CopyTo(copy));
             foreach (Transform child in from.children) child.gameObject.Copy().transform.SetParent(to);
             return copy;
@@ -188,7 +187,6 @@ namespace UnityEngine
         internal readonly List<Transform> children = new List<Transform>();
         public Vector3 localPosition;
         public Vector3 localScale = new Vector3(1, 1, 1);
-        public Vector3 localEulerAngles;
 
         /// <summary>Only translation is inherited from the parents.</summary>
         public Vector3 position
