@@ -29,8 +29,7 @@ public class MainGame : MonoBehaviour
     }
     void OnEnable()
     {
-        AD_Controller object_ = (AD_Controller)GameObject.FindObjectOfType(typeof(AD_Controller));
-        object_.hideBanner();
+        GameObject.FindObjectOfType<AD_Controller>().hideBanner();
         Back.SetActive(false);
         // Point.x is used as the left edge of the view. Moving and CreateDiamond mirror it with
         // -Point.x, so they rely on the view being centred on x = 0.
