@@ -39,8 +39,8 @@ public class AD_Controller : MonoBehaviour {
 
 	void Awake()
 	{
-		int waslaunched = PlayerPrefs.GetInt("NO_ADS");
-		if (waslaunched == 0) {
+		int noads = PlayerPrefs.GetInt("NO_ADS");
+		if (noads == 0) {
 			bannerView = new BannerView ("YOUR_ADMOB_BANNER_UNIT_ID", AdSize.SmartBanner, AdPosition.Bottom);
 			AdRequest request = new AdRequest.Builder().Build();
 			bannerView.LoadAd(request);
@@ -87,8 +87,8 @@ public class AD_Controller : MonoBehaviour {
 	public void showBanner()
 	{
 		is_banner = true;
-		int waslaunched = PlayerPrefs.GetInt("NO_ADS");
-		if (waslaunched==1) return;
+		int noads = PlayerPrefs.GetInt("NO_ADS");
+		if (noads==1) return;
 		if (bannerView != null) bannerView.Show ();
 	}
 	public void hideBanner()
@@ -106,8 +106,8 @@ public class AD_Controller : MonoBehaviour {
 
 		if (is_fullad) return;
 
-		int waslaunched = PlayerPrefs.GetInt("NO_ADS");
-		if (waslaunched==1) return;
+		int noads = PlayerPrefs.GetInt("NO_ADS");
+		if (noads==1) return;
 
 		interstitial = new InterstitialAd ("YOUR_ADMOB_INTERSTITIAL_UNIT_ID");
 		AdRequest request = new AdRequest.Builder().Build();
@@ -173,8 +173,8 @@ public class AD_Controller : MonoBehaviour {
 			return;
 		}
 
-		int waslaunched = PlayerPrefs.GetInt("NO_ADS");
-		if (waslaunched==1) return;
+		int noads = PlayerPrefs.GetInt("NO_ADS");
+		if (noads==1) return;
 
 		if (interstitial.IsLoaded()) {
 			interstitial.Show();
