@@ -71,13 +71,13 @@ public class BackPromote : MonoBehaviour {
 		WWW www = new WWW(imageurl);
 		yield return www;
 		if (www.error == null) {
-			float batchx = icon.GetComponent<SpriteRenderer>().bounds.size.x;
-			float batchy = icon.GetComponent<SpriteRenderer>().bounds.size.y;
+			float iconx = icon.GetComponent<SpriteRenderer>().bounds.size.x;
+			float icony = icon.GetComponent<SpriteRenderer>().bounds.size.y;
 			float imagesx = www.texture.width;
 			float imagesy = www.texture.height;
 
 			icon.GetComponent<SpriteRenderer>().sprite = Sprite.Create(www.texture,new Rect(0,0,imagesx,imagesy), new Vector2(0.5f,0.5f));
-			icon.transform.localScale = new Vector3 (batchx*100/imagesx, batchy*100/imagesy, 1);
+			icon.transform.localScale = new Vector3 (iconx*100/imagesx, icony*100/imagesy, 1);
 			
 			
 			
